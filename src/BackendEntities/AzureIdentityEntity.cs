@@ -3,6 +3,13 @@ using System;
 
 namespace DiyAuth.BackendEntities
 {
+    public interface IIdentityEntity
+    {
+        Guid IdentityId { get; set; }
+        string EmailAddress { get; set; }
+        string HashedPassword { get; set; }
+        string PerUserSalt { get; set; }
+    }
     public class AzureIdentityEntity : TableEntity, IIdentityEntity
     {
         public Guid IdentityId { get; set; }
